@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Keeps a single music object across scenes; the "musicOn" key being present means music is off.
+/// </summary>
+public class BackGroundMusic :  MonoBehaviour{
+	GameObject[] x;
+	// Use this for initialization
+	void Start () {
+		x = GameObject.FindGameObjectsWithTag ("BackMusic");
+
+		if (x.Length > 1) {
+			// Destroys the second tagged object on the assumption that x[0] is the original,
+			// though the order of the search is not defined.
+			Destroy (x [1])	;
+		}
+
+		DontDestroyOnLoad (this);
+
+
+		refreshMe ();
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+		
+
+	void refreshMe()
+		{
+			if (!PlayerPrefs.HasKey("musicOn"))
+				{
+					if (GameObject.FindGameObjectWithTag ("BackMusic").GetComponent<AudioSource> ().isPlaying == false)
+						{
+							GameObject.FindGameObjectWithTag ("BackMusic").GetComponent<AudioSource> ().Play ();
+						}
+				}
+			else 
+				{
+					GameObject.FindGameObjectWithTag ("BackMusic").GetComponent<AudioSource> ().Stop ();
+				}
+		}
+		
+	public void turnSoundOnOff()
+	{
+		// Toggles by adding or removing the key; its stored value is never read.
+		if (PlayerPrefs.HasKey("musicOn")) {
+			PlayerPrefs.DeleteKey("musicOn");
+		}
+		else 
+		{
+			PlayerPrefs.SetInt ("musicOn", 0);
+		}
+		refreshMe();
+	}
+}
