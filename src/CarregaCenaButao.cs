@@ -23,16 +23,16 @@ public class CarregaCenaButao : MonoBehaviour {
 	{
 		if (Social.localUser.authenticated == true) {
 
-			PlayGamesPlatform.Instance.ShowLeaderboardUI ("YOUR_LEADERBOARD_ID");
+			PlayGamesPlatform.Instance.ShowLeaderboardUI (BlockResources.leaderboard_survivors_hall_of_fame);
 
 		} else {
 			Social.localUser.Authenticate ((bool success) => {
 				if (success == true) {
 					// After sign-in a fixed score of 100 is posted, and the board opens only if
 					// posting succeeds.
-					Social.ReportScore (100, "YOUR_LEADERBOARD_ID", (bool sucess) => {
+					Social.ReportScore (100, BlockResources.leaderboard_survivors_hall_of_fame, (bool sucess) => {
 						if (sucess == true) {
-							PlayGamesPlatform.Instance.ShowLeaderboardUI ("YOUR_LEADERBOARD_ID");
+							PlayGamesPlatform.Instance.ShowLeaderboardUI (BlockResources.leaderboard_survivors_hall_of_fame);
 						} 
 						else 
 						{
