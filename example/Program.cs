@@ -48,6 +48,7 @@ public static class Program
 			else {
 				clicks[button]();
 				Host.Frame();
+				Host.Frame();
 			}
 			break;
 		case "touch": Host.SetInput(new Vector2(Number(w[1]), Number(w[2])), 0); break;
