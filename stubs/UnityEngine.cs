@@ -51,8 +51,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t)
 		{
-			GameObject go = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
-			if (!ReferenceEquals(go, null)) Host.destroys.Add(new KeyValuePair<GameObject, float>(go, Host.time + t));
+			if (obj is GameObject) Host.destroys.Add(new KeyValuePair<GameObject, float>((GameObject)obj, Host.time + t));
 		}
 
 		public static void DontDestroyOnLoad(Object target)
