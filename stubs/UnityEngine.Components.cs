@@ -37,12 +37,11 @@ namespace UnityEngine
 	/// <summary>An axis-aligned box centred on its object, of the object's scale.</summary>
 	public class Collider : Component
 	{
-		internal float Gap(Vector3 p, int axis)
+		// How far a point lies outside the box along each axis.
+		internal Vector3 Gap(Vector3 p)
 		{
-			float[] c = { transform.position.x, transform.position.y, transform.position.z };
-			float[] s = { transform.localScale.x, transform.localScale.y, transform.localScale.z };
-			float[] q = { p.x, p.y, p.z };
-			return Math.Max(0, Math.Abs(q[axis] - c[axis]) - s[axis] / 2);
+			Vector3 d = p - transform.position, s = transform.localScale;
+			return new Vector3(Math.Max(0, Math.Abs(d.x) - s.x / 2), Math.Max(0, Math.Abs(d.y) - s.y / 2), Math.Max(0, Math.Abs(d.z) - s.z / 2));
 		}
 
 		internal bool Overlaps(Collider o)
@@ -67,10 +66,7 @@ namespace UnityEngine
 
 		public static Collider[] OverlapSphere(Vector3 center, float radius)
 		{
-			return Colliders().Where(c => {
-				float x = c.Gap(center, 0), y = c.Gap(center, 1), z = c.Gap(center, 2);
-				return x * x + y * y + z * z <= radius * radius;
-			}).ToArray();
+			return Colliders().Where(c => c.Gap(center).magnitude <= radius).ToArray();
 		}
 
 		static List<Collider> Colliders() { return Host.Active().Select(go => go.GetComponent<Collider>()).Where(c => c != null).ToList(); }
