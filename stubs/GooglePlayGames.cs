@@ -41,7 +41,7 @@ namespace GooglePlayGames
 		public void ShowLeaderboardUI(string leaderboardId)
 		{
 			long score;
-			Console.WriteLine(best.TryGetValue(leaderboardId, out score) ? "[Play Games] leaderboard " + leaderboardId + ": your best " + score : "[Play Games] leaderboard " + leaderboardId + ": no score yet");
+			Console.WriteLine("[Play Games] leaderboard " + leaderboardId + ": " + (best.TryGetValue(leaderboardId, out score) ? "your best " + score : "no score yet"));
 		}
 	}
 }

@@ -46,9 +46,9 @@ namespace UnityEngine
 		/// <summary>The asset at that path of that type, or null when there is none.</summary>
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-			Object asset = null;
-			if (loaded.TryGetValue(path + ":" + systemTypeInstance, out asset)) return asset;
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path), key = path + ":" + systemTypeInstance;
+			Object asset;
+			if (loaded.TryGetValue(key, out asset)) return asset;
 			if (File.Exists(file + ".png"))
 				asset = systemTypeInstance == typeof(Sprite) ? (Object)new Sprite() : new Texture();
 			else if (File.Exists(file + ".prefab")) {
@@ -60,7 +60,7 @@ namespace UnityEngine
 			}
 			if (asset != null && !systemTypeInstance.IsInstanceOfType(asset)) asset = null;
 			if (asset != null) asset.name = Path.GetFileName(path);
-			return loaded[path + ":" + systemTypeInstance] = asset;
+			return loaded[key] = asset;
 		}
 	}
 }
