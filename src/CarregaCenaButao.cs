@@ -28,17 +28,17 @@ public class CarregaCenaButao : MonoBehaviour {
 		} else {
 			Social.localUser.Authenticate ((bool success) => {
 				if (success == true) {
-					// After sign-in a fixed score of 100 is posted, and the board opens only if
-					// posting succeeds.
-					Social.ReportScore (100, BlockResources.leaderboard_survivors_hall_of_fame, (bool sucess) => {
-						if (sucess == true) {
+					// After sign-in the saved survival best, if there is one, is posted; the board
+					// opens whether or not posting succeeds.
+					if (PlayerPrefs.HasKey ("Survival")) {
+						Social.ReportScore (PlayerPrefs.GetInt ("Survival"), BlockResources.leaderboard_survivors_hall_of_fame, (bool sucess) => {
 							PlayGamesPlatform.Instance.ShowLeaderboardUI (BlockResources.leaderboard_survivors_hall_of_fame);
-						} 
-						else 
-						{
-
-						}
-					});
+						});
+					} 
+					else 
+					{
+						PlayGamesPlatform.Instance.ShowLeaderboardUI (BlockResources.leaderboard_survivors_hall_of_fame);
+					}
 				}
 			});
 		}

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Activates Play Games and signs in at start; on success it posts a fixed score of 100.
+/// Activates Play Games and signs in at start; on success it posts the saved survival best, if there is one.
 /// </summary>
 public class loginHandlerGPservices : MonoBehaviour {
 
@@ -13,9 +13,9 @@ public class loginHandlerGPservices : MonoBehaviour {
 		PlayGamesPlatform.Activate();
 
         Social.localUser.Authenticate((bool success) => {
-            if(success)
+            if(success && PlayerPrefs.HasKey("Survival"))
             {
-                UnityEngine.Social.ReportScore(Mathf.RoundToInt(100), "LEADERBOARD_ID_PLACEHOLDER", success2 => {
+                UnityEngine.Social.ReportScore(PlayerPrefs.GetInt("Survival"), "LEADERBOARD_ID_PLACEHOLDER", success2 => {
                    return;
                 });
             }

@@ -43,14 +43,20 @@ public class MenuJobs : Game
 	[Fact]
 	public void LeaderboardShowsTheSurvivalBoardSigningInFirst()
 	{
-		string board = "[Play Games] leaderboard " + BlockResources.leaderboard_survivors_hall_of_fame + ": your best 100";
-		Assert.Contains(board, Do("tap Leaderboard"));
+		// Sign-in, at start or from the button, posts the saved survival best and no made-up score.
+		string board = "[Play Games] leaderboard " + BlockResources.leaderboard_survivors_hall_of_fame + ": ";
+		foreach (string best in new[] { "no score yet", "your best 900" }) {
+			Assert.Contains(board + best, Do("tap Leaderboard"));
 
-		Social.Active = null;
-		PlayGamesPlatform.Activate();
-		Assert.False(Social.localUser.authenticated);
-		Assert.Contains(board, Do("tap Leaderboard"));
-		Assert.True(Social.localUser.authenticated);
+			Social.Active = null;
+			PlayGamesPlatform.Activate();
+			Assert.False(Social.localUser.authenticated);
+			Assert.Contains(board + best, Do("tap Leaderboard"));
+			Assert.True(Social.localUser.authenticated);
+
+			PlayerPrefs.SetInt("Survival", 900);
+			Program.Start(prefs);
+		}
 	}
 
 	[Fact]
@@ -62,7 +68,7 @@ public class MenuJobs : Game
 			game.StandardInput.Close();
 			string output = game.StandardOutput.ReadToEnd();
 			Assert.True(game.WaitForExit(60000));
-			Assert.NotEqual(0, game.ExitCode);
+			Assert.Equal(0, game.ExitCode);
 			Assert.DoesNotContain("scene", output);
 		}
 	}
