@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Diagnostics;
 
 public class Quit : MonoBehaviour {
 
@@ -11,7 +10,7 @@ public class Quit : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Kills the process on the first frame this component runs.
-        Process.GetCurrentProcess().Kill();
+        // Quits the game on the first frame this component runs.
+        Application.Quit();
     }
 }

@@ -180,6 +180,12 @@ namespace UnityEngine
 		}
 	}
 
+	public static class Application
+	{
+		// The app closes normally: the prefs are saved and the process exits.
+		public static void Quit() { PlayerPrefs.Save(); Environment.Exit(0); }
+	}
+
 	public static class Time
 	{
 		public static float deltaTime { get { return Host.deltaTime; } }
