@@ -214,15 +214,16 @@ public class Storm
 			finalGlowWidth = 0f;
 			chaosFactor = 0.3f;
 
-			// Instantiate copies the fresh GameObject, so each bolt leaves an extra empty object
-			// in the scene as well.
-			thisRay = UnityEngine.Object.Instantiate (new GameObject (), Vector3.zero, Quaternion.identity) as GameObject;
-			thisRayGlow = UnityEngine.Object.Instantiate (new GameObject (), Vector3.zero, Quaternion.identity) as GameObject;
+			thisRay = new GameObject ();
+			thisRayGlow = new GameObject ();
 			newLR = thisRay.AddComponent<LineRenderer>();
 			newLR.useWorldSpace = true;
+			// Each bolt makes its two materials once; every redraw reuses them.
+			newLR.material = new Material (Shader.Find("Mobile/Particles/Additive"));
 
 			glowLR = thisRayGlow.AddComponent<LineRenderer>();
 			glowLR.useWorldSpace = true;
+			glowLR.material = new Material (Shader.Find("Mobile/Particles/Additive"));
 		}
 
 		public void PlayLightning()
@@ -277,8 +278,6 @@ public class Storm
 			newLR.SetVertexCount (nrOfPoints);
 			newLR.SetWidth (width , finalWidth);
 			newLR.sortingOrder = 0;
-			// A new Material is made on every redraw, so materials pile up at the update rate.
-			newLR.material = new Material (Shader.Find("Mobile/Particles/Additive"));
 			newLR.SetColors (chosenColor, chosenColor);
 
 			//glow
@@ -287,7 +286,6 @@ public class Storm
 			// to glowWidth.
 			glowLR.SetWidth (width + glowWidth, finalWidth);
 			glowLR.sortingOrder = 0;
-			glowLR.material = new Material (Shader.Find("Mobile/Particles/Additive"));
 			// Expects a texture at Resources/Storm/glow; without it mainTexture is null and the
 			// next line throws.
 			glowLR.material.SetTexture ("_MainTex", (Texture)Resources.Load ("Storm/glow"));

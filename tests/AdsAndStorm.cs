@@ -49,7 +49,9 @@ public class AdsAndStorm : Game
 		Assert.Equal(4, Rays().Length);
 		Assert.All(Rays(), ray => Assert.Equal(start, ray.GetPosition(0)));
 		Assert.All(Rays(), ray => Assert.Equal(end, ray.GetPosition(9)));
+		Material material = Rays()[0].material;
 		Assert.Equal(10, Redraws(1));
+		Assert.Same(material, Rays()[0].material);
 
 		storm.stopStorm();
 		Assert.All(Rays(), ray => Assert.False(ray.gameObject.activeSelf));
