@@ -11,9 +11,9 @@ public class BackGroundMusic :  MonoBehaviour{
 		x = GameObject.FindGameObjectsWithTag ("BackMusic");
 
 		if (x.Length > 1) {
-			// Destroys the second tagged object on the assumption that x[0] is the original,
-			// though the order of the search is not defined.
-			Destroy (x [1])	;
+			// The object kept from an earlier scene has started already, so this one is the new copy.
+			Destroy (gameObject);
+			return;
 		}
 
 		DontDestroyOnLoad (this);
