@@ -85,7 +85,9 @@ public class AdvertisementHandler : MonoBehaviour {
 			isLoaded = true;
 		});
 		interstitialAd.InterstitialAdDidFailWithError = (delegate(string error) {
-			// On failure the Google ad is requested and Update shows it once it has loaded.
+			// On failure the failed ad is disposed, the Google ad is requested and Update shows it
+			// once it has loaded.
+			DestroyAd();
 			showGoogleOne = true;
 			RequestInterstitial();
 		});
