@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static void Open(string path)
 		{
 			file = path ?? Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
-			values = File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split(' ')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+			values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split(' ')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
 		}
 
 		static Dictionary<string, int> Values
