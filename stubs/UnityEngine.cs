@@ -182,8 +182,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		// The app closes normally: the prefs are saved and the process exits.
-		public static void Quit() { PlayerPrefs.Save(); Environment.Exit(0); }
+		// The app closes normally; PlayerPrefs has written each change already.
+		public static void Quit() { Environment.Exit(0); }
 	}
 
 	public static class Time
