@@ -15,7 +15,7 @@ public class loginHandlerGPservices : MonoBehaviour {
         Social.localUser.Authenticate((bool success) => {
             if(success && PlayerPrefs.HasKey("Survival"))
             {
-                UnityEngine.Social.ReportScore(PlayerPrefs.GetInt("Survival"), "LEADERBOARD_ID_PLACEHOLDER", success2 => {
+                UnityEngine.Social.ReportScore(PlayerPrefs.GetInt("Survival"), BlockResources.leaderboard_survivors_hall_of_fame, success2 => {
                    return;
                 });
             }
