@@ -119,8 +119,7 @@ public class AdvertisementHandler : MonoBehaviour {
 
 	private void RequestInterstitial()
 	{
-		string adUnitId = mAdUnitId;
-		googleInterstitial = new GoogleMobileAds.Api.InterstitialAd(adUnitId);
+		googleInterstitial = new GoogleMobileAds.Api.InterstitialAd(mAdUnitId);
 
 		AdRequest request = new AdRequest.Builder()
 			.Build();

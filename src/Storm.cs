@@ -242,8 +242,7 @@ public class Storm
 				// Each interior point steps one share of the remaining distance toward the end,
 				// then is jittered by up to chaosFactor on each axis.
 				for (int i = 1; i < nrOfPoints - 1; i++) {
-					Vector3 positionWhereThisPointShouldBe = new Vector3 ();
-					positionWhereThisPointShouldBe = calculateWhereThisPointShouldBe (positions [i - 1] , i - 1);
+					Vector3 positionWhereThisPointShouldBe = calculateWhereThisPointShouldBe (positions [i - 1] , i - 1);
 
 					positions [i] = new Vector3 (UnityEngine.Random.Range (-chaosFactor, chaosFactor) + positionWhereThisPointShouldBe.x, 
 						UnityEngine.Random.Range (-chaosFactor, chaosFactor) + positionWhereThisPointShouldBe.y, 
@@ -263,7 +262,7 @@ public class Storm
 
 		int calculateLenghtInPointsOfSubstorm(int counter)
 		{
-			return Mathf.RoundToInt(nrOfPoints - (counter - 1) - 1);
+			return nrOfPoints - (counter - 1) - 1;
 		}
 
 		Vector3 calculateSubStormLenght(int counter)
