@@ -67,7 +67,7 @@ public class ScoreScreen : MonoBehaviour {
         StartCoroutine(justLost(scoreYeah));
     }
 
-    void defeated(float scoreYeah2)
+    void defeated(float finalScore)
     {
         if(SceneManager.GetActiveScene().buildIndex == 1)
         {
@@ -84,11 +84,11 @@ public class ScoreScreen : MonoBehaviour {
         {
             if(!PlayerPrefs.HasKey("Easy"))
             {
-                PlayerPrefs.SetInt("Easy", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Easy", Mathf.RoundToInt(finalScore));
             }
-            else if(PlayerPrefs.GetInt("Easy") < Mathf.RoundToInt(scoreYeah2))
+            else if(PlayerPrefs.GetInt("Easy") < Mathf.RoundToInt(finalScore))
             {
-                PlayerPrefs.SetInt("Easy", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Easy", Mathf.RoundToInt(finalScore));
             }
 
             PlayerPrefs.Save();
@@ -100,11 +100,11 @@ public class ScoreScreen : MonoBehaviour {
         {
             if (!PlayerPrefs.HasKey("Medium"))
             {
-                PlayerPrefs.SetInt("Medium", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Medium", Mathf.RoundToInt(finalScore));
             }
-            else if (PlayerPrefs.GetInt("Medium") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Medium") < Mathf.RoundToInt(finalScore))
             {
-                PlayerPrefs.SetInt("Medium", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Medium", Mathf.RoundToInt(finalScore));
             }
 
 
@@ -117,11 +117,11 @@ public class ScoreScreen : MonoBehaviour {
         {
             if (!PlayerPrefs.HasKey("Hard"))
             {
-                PlayerPrefs.SetInt("Hard", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Hard", Mathf.RoundToInt(finalScore));
             }
-            else if (PlayerPrefs.GetInt("Hard") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Hard") < Mathf.RoundToInt(finalScore))
             {
-                PlayerPrefs.SetInt("Hard", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Hard", Mathf.RoundToInt(finalScore));
             }
 
 
@@ -134,11 +134,11 @@ public class ScoreScreen : MonoBehaviour {
         {
             if (!PlayerPrefs.HasKey("Insane"))
             {
-                PlayerPrefs.SetInt("Insane", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Insane", Mathf.RoundToInt(finalScore));
             }
-            else if (PlayerPrefs.GetInt("Insane") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Insane") < Mathf.RoundToInt(finalScore))
             {
-                PlayerPrefs.SetInt("Insane", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Insane", Mathf.RoundToInt(finalScore));
             }
 
 
@@ -151,11 +151,11 @@ public class ScoreScreen : MonoBehaviour {
         {
             if (!PlayerPrefs.HasKey("Survival"))
             {
-                PlayerPrefs.SetInt("Survival", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Survival", Mathf.RoundToInt(finalScore));
             }
-            else if (PlayerPrefs.GetInt("Survival") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Survival") < Mathf.RoundToInt(finalScore))
             {
-                PlayerPrefs.SetInt("Survival", Mathf.RoundToInt(scoreYeah2));
+                PlayerPrefs.SetInt("Survival", Mathf.RoundToInt(finalScore));
             }
 
 
@@ -165,7 +165,7 @@ public class ScoreScreen : MonoBehaviour {
             // ignored.
             if (UnityEngine.Social.localUser.authenticated)
             {
-                UnityEngine.Social.ReportScore(Mathf.RoundToInt(scoreYeah2), BlockResources.leaderboard_survivors_hall_of_fame, success => {
+                UnityEngine.Social.ReportScore(Mathf.RoundToInt(finalScore), BlockResources.leaderboard_survivors_hall_of_fame, success => {
                     return;
                 });
             }
@@ -197,7 +197,7 @@ public class ScoreScreen : MonoBehaviour {
     /// <summary>
     /// Scene indices without a saved key never count as a new high score.
     /// </summary>
-    bool isNewHighScore(int scoreYeah2)
+    bool isNewHighScore(int finalScore)
     {
         if (SceneManager.GetActiveScene().buildIndex == 3)
         {
@@ -205,7 +205,7 @@ public class ScoreScreen : MonoBehaviour {
             {
                 return true;
             }
-            else if (PlayerPrefs.GetInt("Easy") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Easy") < finalScore)
             {
                 return true;
             }
@@ -216,7 +216,7 @@ public class ScoreScreen : MonoBehaviour {
             {
                 return true;
             }
-            else if (PlayerPrefs.GetInt("Medium") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Medium") < finalScore)
             {
                 return true;
             }
@@ -227,7 +227,7 @@ public class ScoreScreen : MonoBehaviour {
             {
                 return true;
             }
-            else if (PlayerPrefs.GetInt("Hard") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Hard") < finalScore)
             {
                 return true;
             }
@@ -238,7 +238,7 @@ public class ScoreScreen : MonoBehaviour {
             {
                 return true;
             }
-            else if (PlayerPrefs.GetInt("Insane") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Insane") < finalScore)
             {
                 return true;
             }
@@ -249,7 +249,7 @@ public class ScoreScreen : MonoBehaviour {
             {
                 return true;
             }
-            else if (PlayerPrefs.GetInt("Survival") < Mathf.RoundToInt(scoreYeah2))
+            else if (PlayerPrefs.GetInt("Survival") < finalScore)
             {
                 return true;
             }
