@@ -5,12 +5,12 @@ using UnityEngine.SceneManagement;
 /// Keeps a single music object across scenes; the "musicOn" key being present means music is off.
 /// </summary>
 public class BackGroundMusic :  MonoBehaviour{
-	GameObject[] x;
+	GameObject[] musicObjects;
 	// Use this for initialization
 	void Start () {
-		x = GameObject.FindGameObjectsWithTag ("BackMusic");
+		musicObjects = GameObject.FindGameObjectsWithTag ("BackMusic");
 
-		if (x.Length > 1) {
+		if (musicObjects.Length > 1) {
 			// The object kept from an earlier scene has started already, so this one is the new copy.
 			Destroy (gameObject);
 			return;
