@@ -14,10 +14,10 @@ public class PlayerControlls : MonoBehaviour {
     float ballAddSpeed = 100;
     float rayLenght = 0.5f;
     RaycastHit bateu;
-    ScoreScreen addBouncePoints;
+    ScoreScreen scoreScreen;
     bool isAirTime;
     float timeInTheAir;
-    GameObject textPrefab;
+    GameObject scoreText;
     float timeColliding;
     PlaySound soundFx;
     List<Storm> StormList;
@@ -29,10 +29,10 @@ public class PlayerControlls : MonoBehaviour {
         disabledPos = new Vector3(-100, -100, -100);
         RB = GetComponent<Rigidbody>();
         soundFx = GetComponent<PlaySound>();
-        addBouncePoints = FindObjectOfType(typeof(ScoreScreen)) as ScoreScreen;
+        scoreScreen = FindObjectOfType(typeof(ScoreScreen)) as ScoreScreen;
         // A first score text is created off screen so the first collision has one to relabel and
         // destroy.
-        textPrefab = Instantiate(Resources.Load("scoreText", typeof(GameObject)), new Vector3(-1000, -1000, -1000), Quaternion.identity) as GameObject;
+        scoreText = Instantiate(Resources.Load("scoreText", typeof(GameObject)), new Vector3(-1000, -1000, -1000), Quaternion.identity) as GameObject;
         StormList = new List<Storm>();
         scoreList = new List<scoreDisplayManager>();
         scoreListSetPositions();
@@ -95,24 +95,24 @@ public class PlayerControlls : MonoBehaviour {
    /// </summary>
    void resetAllStorms()
     {
-        foreach(Storm A in StormList)
+        foreach(Storm storm in StormList)
         {
-            if (A.isBeingUsed)
+            if (storm.isBeingUsed)
             {
-                A.isBeingUsed = false;
-                A.setStormPosition(disabledPos, disabledPos);
-                A.showStormManual();
+                storm.isBeingUsed = false;
+                storm.setStormPosition(disabledPos, disabledPos);
+                storm.showStormManual();
             }
         }   
     }
 
     Storm findAvailableStorm()
     {
-        foreach (Storm A in StormList)
+        foreach (Storm storm in StormList)
         {
-            if (!A.isBeingUsed)
+            if (!storm.isBeingUsed)
             {
-                return A;
+                return storm;
             }
         }
         return createNewStorm();
@@ -155,26 +155,26 @@ public class PlayerControlls : MonoBehaviour {
     }
     void addWhileInTheAir()
     {
-        if (isAirTime && addBouncePoints.isAlive)
+        if (isAirTime && scoreScreen.isAlive)
         {
             timeInTheAir += Time.deltaTime;
             // Grows the counter faster than real time; at 60 fps each frame adds about 3% on top
             // of deltaTime.
             timeInTheAir = timeInTheAir * (1 + (Time.deltaTime * 2));
-            if (textPrefab == null)
+            if (scoreText == null)
             {
-                textPrefab = Instantiate(Resources.Load("scoreText", typeof(GameObject)), transform.position + new Vector3(UnityEngine.Random.Range(-5, 4), UnityEngine.Random.Range(4, 8), 0), Quaternion.identity) as GameObject;
+                scoreText = Instantiate(Resources.Load("scoreText", typeof(GameObject)), transform.position + new Vector3(UnityEngine.Random.Range(-5, 4), UnityEngine.Random.Range(4, 8), 0), Quaternion.identity) as GameObject;
                 
             }
             
-            textPrefab.gameObject.GetComponentInChildren<UnityEngine.UI.Text>().text = "AIR TIME\n" + Mathf.RoundToInt(timeInTheAir * 10);
+            scoreText.gameObject.GetComponentInChildren<UnityEngine.UI.Text>().text = "AIR TIME\n" + Mathf.RoundToInt(timeInTheAir * 10);
 
             float miniTimeInAir = timeInTheAir;
             // Above a shown value of 26 the follow offset is reset to the small value for 1, so
             // the text stays near the ball.
             if (timeInTheAir * 10 > 26)
                 miniTimeInAir = 1;
-            textPrefab.transform.position = Vector3.Lerp(textPrefab.transform.position, transform.position + new Vector3(0, 2 + (Mathf.RoundToInt(miniTimeInAir * 1.2f)), -Mathf.RoundToInt(miniTimeInAir * 2)), 0.1f);
+            scoreText.transform.position = Vector3.Lerp(scoreText.transform.position, transform.position + new Vector3(0, 2 + (Mathf.RoundToInt(miniTimeInAir * 1.2f)), -Mathf.RoundToInt(miniTimeInAir * 2)), 0.1f);
         }
     }
     void tiltControlls()
@@ -330,15 +330,15 @@ public class PlayerControlls : MonoBehaviour {
     void OnCollisionEnter(Collision bateuNisto) {
         soundFx.playFxSound();
         soundFx.changeItsColor(bateuNisto.collider);
-        if (textPrefab != null)
+        if (scoreText != null)
         {
             // The previous airborne text is frozen to its final value before being destroyed after
             // 2 s.
-            textPrefab.gameObject.GetComponentInChildren<UnityEngine.UI.Text>().text = string.Empty+Mathf.RoundToInt(timeInTheAir*10);
+            scoreText.gameObject.GetComponentInChildren<UnityEngine.UI.Text>().text = string.Empty+Mathf.RoundToInt(timeInTheAir*10);
         }
-        Destroy(textPrefab, 2);
-        textPrefab = Instantiate(Resources.Load("scoreText", typeof(GameObject)), transform.position + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(1f, 2.3f), -2), Quaternion.identity) as GameObject;
-        textPrefab.transform.Rotate(new Vector3(0, 0, 0));
+        Destroy(scoreText, 2);
+        scoreText = Instantiate(Resources.Load("scoreText", typeof(GameObject)), transform.position + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(1f, 2.3f), -2), Quaternion.identity) as GameObject;
+        scoreText.transform.Rotate(new Vector3(0, 0, 0));
         isAirTime = false;
         // Clearing vertical speed before adding jumpStrenght makes every bounce the same height
         // whatever the fall speed.
@@ -347,24 +347,24 @@ public class PlayerControlls : MonoBehaviour {
 
         // Each block pays twice its hit count, then counts one more hit, so repeated bounces on it
         // pay more.
-        addBouncePoints.bonusScore += (bateuNisto.gameObject.GetComponent<RepositionCube>().countHits *2);
+        scoreScreen.bonusScore += (bateuNisto.gameObject.GetComponent<RepositionCube>().countHits *2);
 
         bateuNisto.gameObject.GetComponent<RepositionCube>().countHits++;
 
             // Shows the next hit's payout times ten, matching the on-screen score scale.
-            textPrefab.gameObject.GetComponentInChildren<UnityEngine.UI.Text>().text = string.Empty+(bateuNisto.gameObject.GetComponent<RepositionCube>().countHits * 2 * 10);
-        scoreDisplayManager stuff = findEmptyScoreDisplayer();
-        stuff.scoreGO = textPrefab;
-        stuff.scoreGO.transform.Rotate(20.0f, 0, 0);
-        stuff.randomPosition.x = stuff.Position.x + UnityEngine.Random.Range(-0.05f, 0.05f);
-        stuff.randomPosition.y = stuff.Position.y + UnityEngine.Random.Range(-0.05f, 0.05f);
+            scoreText.gameObject.GetComponentInChildren<UnityEngine.UI.Text>().text = string.Empty+(bateuNisto.gameObject.GetComponent<RepositionCube>().countHits * 2 * 10);
+        scoreDisplayManager slot = findEmptyScoreDisplayer();
+        slot.scoreGO = scoreText;
+        slot.scoreGO.transform.Rotate(20.0f, 0, 0);
+        slot.randomPosition.x = slot.Position.x + UnityEngine.Random.Range(-0.05f, 0.05f);
+        slot.randomPosition.y = slot.Position.y + UnityEngine.Random.Range(-0.05f, 0.05f);
         // Digit text is integer-divided by 20 so bigger payouts sit closer to the camera; 40 gives
         // z 3.2. The text must stay a plain integer or int.Parse throws.
-        stuff.randomPosition.z = 5.2f - ((int.Parse(stuff.scoreGO.GetComponentInChildren<UnityEngine.UI.Text>().text)) / 20);
+        slot.randomPosition.z = 5.2f - ((int.Parse(slot.scoreGO.GetComponentInChildren<UnityEngine.UI.Text>().text)) / 20);
 
-        if (addBouncePoints.isAlive)
+        if (scoreScreen.isAlive)
         {
-            addBouncePoints.bonusScore += (Mathf.RoundToInt(timeInTheAir));
+            scoreScreen.bonusScore += (Mathf.RoundToInt(timeInTheAir));
         }
     }
 
@@ -378,14 +378,14 @@ public class PlayerControlls : MonoBehaviour {
 
         if (timeColliding > 1.5f)
         {
-            addBouncePoints.killMe();
+            scoreScreen.killMe();
         }
     }
     void OnCollisionExit() {
         // Releases the landing text after 5 s and nulls the field so addWhileInTheAir spawns a
         // fresh air-time text.
-        Destroy(textPrefab, 5);
-        textPrefab = null;
+        Destroy(scoreText, 5);
+        scoreText = null;
         isAirTime = true;
         timeInTheAir = 0;
         timeColliding = 0;
