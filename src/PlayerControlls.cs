@@ -338,7 +338,7 @@ public class PlayerControlls : MonoBehaviour {
         }
         Destroy(scoreText, 2);
         scoreText = Instantiate(Resources.Load("scoreText", typeof(GameObject)), transform.position + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(1f, 2.3f), -2), Quaternion.identity) as GameObject;
-        scoreText.transform.Rotate(new Vector3(0, 0, 0));
+        scoreText.transform.Rotate(Vector3.zero);
         isAirTime = false;
         // Clearing vertical speed before adding jumpStrenght makes every bounce the same height
         // whatever the fall speed.
