@@ -6,9 +6,9 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-public class MenuJobs : Game
+public class MenuButtons : Game
 {
-	public MenuJobs() : base("Version 1") { }
+	public MenuButtons() : base("Version 1") { }
 
 	[Fact]
 	public void OptionsToggleAndKeepTheirState()

@@ -4,9 +4,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class PlayJobs : Game
+public class Levels : Game
 {
-	public PlayJobs() : base("Version 1") { }
+	public Levels() : base("Version 1") { }
 
 	static LineRenderer Bolt() { return Host.Objects.Select(go => go.GetComponent<LineRenderer>()).First(l => l != null); }
 
